@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class IdleScript : StateMachineBehaviour {}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Hides the sprite inside bushes and broadcasts the change to any listeners.
+/// </summary>
+public class StealthController : MonoBehaviour {
+
+    public delegate void HidingMonitor(GameObject player, bool hiding);
+    /// <summary>
+    /// Static, so subscribers hear about every player without needing a reference to it.
+    /// </summary>
+    public static event HidingMonitor OnHidingStateChangedEvent;
+
+    private SpriteRenderer _sprite;
+
+	private void Start () {
+
+        _sprite = GetComponent<SpriteRenderer>();
+	}
+
+    /// <summary>
+    /// Enter and exit are paired per bush, so overlapping bushes can show the sprite while still
+    /// inside another.
+    /// </summary>
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        // This should never trigger, it is just a safety check.
+        if (GameStateController.IsGameOver())return;
+
+        if (other.CompareTag("Bush"))
+        {
+            _sprite.enabled = false;
+
+            // notify the listeners of the change.
+            if (OnHidingStateChangedEvent != null)
+                OnHidingStateChangedEvent(gameObject, true);
+        }
+    }
+
+    private void OnTriggerExit2D(Collider2D other)
+    {
+        // This should never trigger, it is just a safety check.
+        if (GameStateController.IsGameOver()) return;
+
+        if (other.CompareTag("Bush"))
+        {
+            _sprite.enabled = true;
+
+            // notify the listeners of the change.
+            if (OnHidingStateChangedEvent != null)
+                OnHidingStateChangedEvent(gameObject, false);
+        }
+    }
+}
