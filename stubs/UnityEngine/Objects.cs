@@ -72,8 +72,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool activeSelf => _active;
-
 		public bool activeInHierarchy => _active && !_prefab && !destroyed;
 
 		public T AddComponent<T>() where T : Component, new()
