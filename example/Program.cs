@@ -49,9 +49,10 @@ public static class Program
 		{
 			Transform transform = obj.transform;
 			string text = $"  {obj.name} {transform.position}";
-			if (transform.rotation.eulerAngles.z != 0)
+			float angle = transform.rotation.eulerAngles.z;
+			if (angle != 0)
 			{
-				text += $" angle {transform.rotation.eulerAngles.z:0}";
+				text += $" angle {angle:0}";
 			}
 			if (transform.localScale != new Vector3(1, 1, 1))
 			{
@@ -67,13 +68,13 @@ public static class Program
 			{
 				text += " " + string.Join(" ", animator.parameterValues.Select(p => $"{p.Key}={(p.Value is float f ? f.ToString("0.00") : p.Value)}"));
 			}
-			if (obj.GetComponent<Scrollbar>() != null)
+			if (obj.GetComponent<Scrollbar>() is Scrollbar bar)
 			{
-				text += $" size {obj.GetComponent<Scrollbar>().size:0.000}";
+				text += $" size {bar.size:0.000}";
 			}
-			if (obj.GetComponent<CanvasRenderer>() != null)
+			if (obj.GetComponent<CanvasRenderer>() is CanvasRenderer canvas)
 			{
-				text += $" alpha {obj.GetComponent<CanvasRenderer>().GetAlpha():0.00}";
+				text += $" alpha {canvas.GetAlpha():0.00}";
 			}
 			Console.WriteLine(text);
 		}
