@@ -7,6 +7,9 @@ public class BushScript : MonoBehaviour
 {
 	private SpriteRenderer	_sprite;
 
+	// how many bushes the player is inside
+	private int				_bushCount;
+
 	// hiding monitor delegate declaration
 	public delegate void HidingMonitor(GameObject player, bool hiding);
 
@@ -22,10 +25,9 @@ public class BushScript : MonoBehaviour
 	{
 		if (other.CompareTag("Bush"))
 		{
-			// The player sprite is hidden while inside a bush and shown again on exit.
+			// The player sprite is hidden while inside a bush and shown again on leaving the last one.
+			_bushCount++;
 			_sprite.enabled = false;
-			// Listeners only see a state change; overlapping two bushes and leaving one reports
-			// not hiding.
 			if (OnHidingStateChangedEvent != null)
 			{
 				OnHidingStateChangedEvent(gameObject, true);
@@ -35,7 +37,7 @@ public class BushScript : MonoBehaviour
 
 	private void OnTriggerExit2D(Collider2D other)
 	{
-		if (other.CompareTag("Bush"))
+		if (other.CompareTag("Bush") && --_bushCount == 0)
 		{
 			_sprite.enabled = true;
 			if (OnHidingStateChangedEvent != null)

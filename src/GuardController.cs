@@ -98,6 +98,12 @@ public class GuardController : MonoBehaviour
 
 	void OnDrawGizmos()
 	{
+		// The mesh is made in Start, so in edit mode there is nothing to draw yet.
+		if (_visionConeMesh == null)
+		{
+			return;
+		}
+
 		// Draw the cone with the visibility cone material
 		Gizmos.DrawWireMesh(_visionConeMesh, visionCone.transform.position);
 	}
@@ -156,7 +162,7 @@ public class GuardController : MonoBehaviour
 			_visionRays[ii].hit = Physics2D.Raycast(_visionRays[ii].ray.origin, _visionRays[ii].ray.direction, maxDistance);
 			
 			// increase starting angle
-			startingAngle += (fov / visionRayCount);
+			startingAngle += (fov / (visionRayCount - 1));
 		}
 	}
 	
@@ -246,7 +252,7 @@ public class GuardController : MonoBehaviour
 		
 		// commit changes to the mesh itself
 		_visionConeMesh.UploadMeshData(false);
-		_visionConeMesh.Optimize();
+		_visionConeMesh.OptimizeIndexBuffers();
 		
 		// update mesh position
 		visionCone.transform.position = transform.position;

@@ -123,9 +123,9 @@ public class HydrationController : MonoBehaviour
             _lastPos = transform.position;
 		}
 
-        // The check against Lost means this only happens once and is skipped if a guard already
-        // caught the player.
-        if (hydration <= 0.0f && GameStateController.CurrentState != GameStateController.State.Lost)
+        // The check against game over means this only happens once and is skipped if a guard already
+        // caught the player or the player has won.
+        if (hydration <= 0.0f && !GameStateController.IsGameOver())
         {
             GameObject deathObj = Instantiate(dehydrationDeathObject) as GameObject;
             deathObj.transform.position = gameObject.transform.position;

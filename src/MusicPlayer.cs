@@ -66,7 +66,7 @@ public class MusicPlayer : MonoBehaviour
 	public void Play(AudioClip song)
 	{
 		// return if song is already playing
-		if (_source.clip != null && song.name == _source.clip.name)
+		if (_source.clip != null && song.name == _source.clip.name && _source.isPlaying)
 		{
 			return;
 		}

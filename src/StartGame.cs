@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 public class StartGame : MonoBehaviour
 {
     private void Update () {
-        // Holding Space loads the level; this fires every frame while held.
-        if (Input.GetKey(KeyCode.Space))
+        // Pressing Space loads the level; a Space still held from the last scene does not.
+        if (Input.GetKeyDown(KeyCode.Space))
         {
 
             SceneManager.LoadScene("LevelCanyon");

@@ -13,14 +13,17 @@ public class StealthController : MonoBehaviour {
 
     private SpriteRenderer _sprite;
 
+    // How many bushes the player is inside.
+    private int _bushCount;
+
 	private void Start () {
 
         _sprite = GetComponent<SpriteRenderer>();
 	}
 
     /// <summary>
-    /// Enter and exit are paired per bush, so overlapping bushes can show the sprite while still
-    /// inside another.
+    /// Enter and exit are paired per bush, so the bushes are counted and overlapping ones keep the
+    /// sprite hidden until the last is left.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
@@ -29,6 +32,7 @@ public class StealthController : MonoBehaviour {
 
         if (other.CompareTag("Bush"))
         {
+            _bushCount++;
             _sprite.enabled = false;
 
             // notify the listeners of the change.
@@ -42,7 +46,7 @@ public class StealthController : MonoBehaviour {
         // This should never trigger, it is just a safety check.
         if (GameStateController.IsGameOver()) return;
 
-        if (other.CompareTag("Bush"))
+        if (other.CompareTag("Bush") && --_bushCount == 0)
         {
             _sprite.enabled = true;
 

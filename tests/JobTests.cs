@@ -20,6 +20,8 @@ public class JobTests
 		Assert.Equal(screen, Game.Scene);
 		Game.Run(1, KeyCode.Space);
 		Assert.Equal(next, Game.Scene);
+		Game.Run(1, KeyCode.Space);
+		Assert.Equal(next, Game.Scene);
 	}
 
 	[Theory]
@@ -145,6 +147,14 @@ public class JobTests
 		Assert.NotNull(Game.Find("DehydrationDeath(Clone)"));
 		Assert.False(Game.Get<SpriteRenderer>("Player").enabled);
 		Assert.True(Game.Lost());
+
+		// After a win, running dry leaves no death object.
+		Game.Load("LevelCanyon");
+		Game.Run(1);
+		GameStateController.CurrentState = GameStateController.State.Won;
+		Game.Get<HydrationController>("Player").hydration = 0;
+		Game.Run(2);
+		Assert.Equal(0, Game.Count("DehydrationDeath(Clone)"));
 	}
 
 	[Fact]
@@ -214,5 +224,9 @@ public class JobTests
 		SceneManager.LoadScene("LevelCanyon");
 		Game.Run(2);
 		Assert.Single(Regex.Matches(Game.Log.ToString(), "Music: canyon"));
+		MusicPlayer.StopSong();
+		SceneManager.LoadScene("LevelCanyon");
+		Game.Run(1);
+		Assert.True(music.isPlaying, "the stopped song was not played again");
 	}
 }

@@ -71,7 +71,7 @@ namespace UnityEngine
 		{
 		}
 
-		public void Optimize()
+		public void OptimizeIndexBuffers()
 		{
 		}
 	}
