@@ -53,7 +53,7 @@ public class CaughtScript : MonoBehaviour
 		int dir = gameObject.GetComponent<Animator>().GetInteger("Direction");
 
 		// Create player death animation and play sound effect
-		GameObject deathObj = GameObject.Instantiate(caughtDeathObject) as GameObject;
+		GameObject deathObj = GameObject.Instantiate(caughtDeathObject);
 		deathObj.transform.position = gameObject.transform.position;
 		_deathRenderer = deathObj.GetComponent<Animator>();
 		_deathRenderer.SetInteger("Direction", dir);

@@ -93,7 +93,7 @@ public class CharacterAnimController : MonoBehaviour
 		}
 
 		// update idle state
-		bool idle = (velocity <= 0.05f ? true : false);
+		bool idle = velocity <= 0.05f;
 
 		// update speed
 		float speed = Mathf.Max(0.25f, Mathf.Min(1.0f, ((velocity / SPEED_SCALE))));

@@ -127,7 +127,7 @@ public class HydrationController : MonoBehaviour
         // caught the player or the player has won.
         if (hydration <= 0.0f && !GameStateController.IsGameOver())
         {
-            GameObject deathObj = Instantiate(dehydrationDeathObject) as GameObject;
+            GameObject deathObj = Instantiate(dehydrationDeathObject);
             deathObj.transform.position = gameObject.transform.position;
             GetComponent<Renderer>().enabled = false;
 
