@@ -10,9 +10,9 @@ public class CaughtScript : MonoBehaviour
 	public AudioClip				caughtSound;
 	public float					caughtSoundDelay = 2.0f;
 
-	private Animator				_deathRenderer;
-	private GuardController.OnCaughtListener _onCaughtListener;
-	private EnemyController.OnCaughtListener _onCaughtListener2;
+	private Animator				_deathAnimator;
+	private GuardController.OnCaughtListener _guardCaughtListener;
+	private EnemyController.OnCaughtListener _enemyCaughtListener;
 
 	// False if haven't been caught. True if have been caught
 	private bool _wasCaught = false;
@@ -22,10 +22,10 @@ public class CaughtScript : MonoBehaviour
 	{
 		// The handlers are kept in fields so OnDestroy can remove these exact delegates from the
 		// static events.
-		_onCaughtListener = new GuardController.OnCaughtListener(OnCaught);
-        _onCaughtListener2 = new EnemyController.OnCaughtListener(OnCaught);
-        GuardController.OnCaughtEvent += _onCaughtListener;
-        EnemyController.OnCaughtEvent += _onCaughtListener2;
+		_guardCaughtListener = new GuardController.OnCaughtListener(OnCaught);
+        _enemyCaughtListener = new EnemyController.OnCaughtListener(OnCaught);
+        GuardController.OnCaughtEvent += _guardCaughtListener;
+        EnemyController.OnCaughtEvent += _enemyCaughtListener;
 	}
 
 	/// <summary>
@@ -34,8 +34,8 @@ public class CaughtScript : MonoBehaviour
 	/// </summary>
 	void OnDestroy ()
 	{
-		GuardController.OnCaughtEvent -= _onCaughtListener;
-        EnemyController.OnCaughtEvent -= _onCaughtListener2;
+		GuardController.OnCaughtEvent -= _guardCaughtListener;
+        EnemyController.OnCaughtEvent -= _enemyCaughtListener;
 	}
 
 	/// <summary>
@@ -55,8 +55,8 @@ public class CaughtScript : MonoBehaviour
 		// Create player death animation and play sound effect
 		GameObject deathObj = GameObject.Instantiate(caughtDeathObject);
 		deathObj.transform.position = gameObject.transform.position;
-		_deathRenderer = deathObj.GetComponent<Animator>();
-		_deathRenderer.SetInteger("Direction", dir);
+		_deathAnimator = deathObj.GetComponent<Animator>();
+		_deathAnimator.SetInteger("Direction", dir);
 
 		// delay trigger caught audio to play after bark
 		AudioSource src = gameObject.GetComponent<AudioSource>();

@@ -31,10 +31,10 @@ public class Tombstones : MonoBehaviour
 
     void Start()
     {
-        CreateTomeStones();
+        CreateTombstones();
     }
 
-    void CreateTomeStones()
+    void CreateTombstones()
     {
         lock (gLocations)
         {

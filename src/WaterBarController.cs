@@ -6,7 +6,7 @@ public class WaterBarController : MonoBehaviour {
     /// <summary>
     /// Kept so OnDestroy can unsubscribe the same delegate from the static event.
     /// </summary>
-    private HydrationController.HydrationLevelMonitor mHydrationLevelMonitorDelgate;
+    private HydrationController.HydrationLevelMonitor mHydrationLevelMonitorDelegate;
 
     public Scrollbar waterBar;
 
@@ -39,8 +39,8 @@ public class WaterBarController : MonoBehaviour {
 
     void Start () {
         // setup hydration listnea.
-        mHydrationLevelMonitorDelgate = new HydrationController.HydrationLevelMonitor(OnHydrationChanged);
-        HydrationController.OnHydrationLevelChanged += mHydrationLevelMonitorDelgate;
+        mHydrationLevelMonitorDelegate = new HydrationController.HydrationLevelMonitor(OnHydrationChanged);
+        HydrationController.OnHydrationLevelChanged += mHydrationLevelMonitorDelegate;
         remainingWater = initWaterLevel;
 		// init calls aren't always recommended, but are done here to ready the UI to the correct state.
         // (it was being inited to zero).
@@ -71,7 +71,7 @@ public class WaterBarController : MonoBehaviour {
     void OnDestroy()
     {
         // Unsubscribing stops the static event from calling into a destroyed object.
-        HydrationController.OnHydrationLevelChanged -= mHydrationLevelMonitorDelgate;
+        HydrationController.OnHydrationLevelChanged -= mHydrationLevelMonitorDelegate;
     }
 
     protected void OnHydrationChanged(float hydration, float maxHydration)
