@@ -13,7 +13,7 @@ public class JobTests
 	[InlineData("TitleScreen", "LevelCanyon")]
 	[InlineData("Tutorial", "MapScene")]
 	[InlineData("EndingScene", "TitleScreen")]
-	public void J1_J2_J3_HoldingSpaceLeavesTheScreen(string screen, string next)
+	public void HoldingSpaceLeavesTheScreen(string screen, string next)
 	{
 		Game.Load(screen);
 		Game.Run(1);
@@ -27,14 +27,14 @@ public class JobTests
 	[Theory]
 	[InlineData("EndingScene", KeyCode.W, KeyCode.A)]
 	[InlineData("_scenes/WorldMapTest", KeyCode.W, KeyCode.D)]
-	public void J4_TouchingTheExitOrTheLevelEndLoadsTheirScene(string scene, params KeyCode[] keys)
+	public void TouchingTheExitOrTheLevelEndLoadsTheirScene(string scene, params KeyCode[] keys)
 	{
 		Game.Load("LevelCanyon");
 		Game.RunUntil(() => Game.Scene == scene, 40, keys);
 	}
 
 	[Fact]
-	public void J5_KeysSetTheVelocity_TheCameraFollows_TheAnimatorGetsTheMotion()
+	public void KeysSetTheVelocity_TheCameraFollows_TheAnimatorGetsTheMotion()
 	{
 		Game.Load("LevelCanyon");
 		Rigidbody2D body = Game.Get<Rigidbody2D>("Player");
@@ -53,7 +53,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_TheMapWalkerMovesAtTwiceItsSpeedAndFlipsWhenItTurns()
+	public void TheMapWalkerMovesAtTwiceItsSpeedAndFlipsWhenItTurns()
 	{
 		Game.Load("MapScene");
 		Transform walker = Game.Find("Walker").transform;
@@ -66,7 +66,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_WalkingIntoABushHidesThePlayer_WalkingOutShowsIt()
+	public void WalkingIntoABushHidesThePlayer_WalkingOutShowsIt()
 	{
 		Game.Load("LevelCanyon");
 		SpriteRenderer sprite = Game.Get<SpriteRenderer>("Player");
@@ -81,7 +81,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_TheGuardPatrols_BuildsItsCone_AndCatchesThePlayerInSight()
+	public void TheGuardPatrols_BuildsItsCone_AndCatchesThePlayerInSight()
 	{
 		Game.Load("LevelCanyon");
 		Game.Run(30);
@@ -97,7 +97,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_TheEnemyChasesOnlyOnCamera_AndCatchesThePlayer()
+	public void TheEnemyChasesOnlyOnCamera_AndCatchesThePlayer()
 	{
 		Game.Load("LevelCanyon");
 		Transform enemy = Game.Find("Enemy").transform;
@@ -113,7 +113,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_TheFirstCatchLeavesACaughtDeathAtThePlayersSpot_LaterOnesDoNothing()
+	public void TheFirstCatchLeavesACaughtDeathAtThePlayersSpot_LaterOnesDoNothing()
 	{
 		Game.Load("LevelCanyon");
 		Transform player = Game.Find("Player").transform;
@@ -133,7 +133,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_AJugRefillsWater_AtZeroThePlayerDehydrates()
+	public void AJugRefillsWater_AtZeroThePlayerDehydrates()
 	{
 		Game.Load("LevelCanyon");
 		HydrationController water = Game.Get<HydrationController>("Player");
@@ -158,7 +158,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_AfterALossThePanelShowsLaterAndFadesIn_SpaceRestartsTheLevel()
+	public void AfterALossThePanelShowsLaterAndFadesIn_SpaceRestartsTheLevel()
 	{
 		Game.Load("LevelCanyon");
 		Game.Run(1);
@@ -178,7 +178,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_EachLossLeavesATombstoneWhenTheLevelStartsAgain()
+	public void EachLossLeavesATombstoneWhenTheLevelStartsAgain()
 	{
 		Tombstones.ClearTombstones();
 		Game.Load("LevelCanyon");
@@ -198,7 +198,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_DecorIsDrawnAboveThePlayerWhileItIsInside()
+	public void DecorIsDrawnAboveThePlayerWhileItIsInside()
 	{
 		Game.Load("LevelCanyon");
 		SpriteRenderer decor = Game.Get<SpriteRenderer>("Decor");
@@ -209,7 +209,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_OneMusicObjectLives_ANewSongReplacesTheOld_TheSameSongGoesOn()
+	public void OneMusicObjectLives_ANewSongReplacesTheOld_TheSameSongGoesOn()
 	{
 		Game.Load("TitleScreen");
 		Game.Run(1);
